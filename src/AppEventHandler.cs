@@ -259,6 +259,7 @@ public class AppEventHandler : MonoBehaviour
 	{
 		if (resultIsSucceeded == true)
 		{
+			this.UpdateStoreData ();
 			AlleTro.Bridge.showMessage("Restore Succeeded", "Your purchase has been restored successfully.");
 		
 		}

@@ -188,9 +188,7 @@ public class GameDataSingleton{
 	}
 	
 	/// <summary>
-	/// Writes every persistent field and then flushes to disk. The cross-promotion time, check
-	/// time, icon URLs and icon names are not written here, so changes to them persist only through
-	/// some other write.
+	/// Writes every persistent field, the cross-promotion values included, and then flushes to disk.
 	/// </summary>
 	public void SaveData()
 	{
@@ -238,6 +236,15 @@ public class GameDataSingleton{
         PlayerPrefs.SetInt("Achievement04", (Achievement04 ? 1 : 0));
 
         PlayerPrefs.SetInt("IsAudioEnabled",IsAudioEnabled);
+
+        PlayerPrefs.SetString("LastTimeCrossPromotion", "" + LastTimeCrossPromotion);
+        PlayerPrefs.SetFloat("LastCheckTimeCrossPromotion", LastCheckTimeCrossPromotion);
+        PlayerPrefs.SetString("Icon00Url", Icon00Url);
+        PlayerPrefs.SetString("Icon01Url", Icon01Url);
+        PlayerPrefs.SetString("Icon02Url", Icon02Url);
+        PlayerPrefs.SetString("Icon00Name", Icon00Name);
+        PlayerPrefs.SetString("Icon01Name", Icon01Name);
+        PlayerPrefs.SetString("Icon02Name", Icon02Name);
 		
 		// Save forces the write to disk now; without it the values above are only held in memory
 		// by PlayerPrefs until Unity saves them.
@@ -245,9 +252,8 @@ public class GameDataSingleton{
 	}
 
     /// <summary>
-    /// Overwrites the stored keys with fresh-start values and flushes them, but does not change the
-    /// fields of this instance. Until LoadData runs again, the properties still return the old
-    /// values, and a SaveData call in the meantime writes those old values back over the reset.
+    /// Overwrites the stored keys with fresh-start values, flushes them and loads them into the
+    /// fields of this instance, so a later SaveData keeps the reset.
     /// </summary>
     public void ResetData()
     {
@@ -294,6 +300,7 @@ public class GameDataSingleton{
         // Audio is reset to enabled (1), matching the field default.
         PlayerPrefs.SetInt("IsAudioEnabled", 1);
         PlayerPrefs.Save();
+        LoadData();
     }
 	
 	/* GETTERS AND SETTERS TO USE SINGLETON */	

@@ -259,34 +259,39 @@ public class ProjectChapas_GPLogic : GamePlayLogic
     
     private void CheckForUnlockAchievements()
     {                
-        // Thresholds are strict: 6, 11 and 16 coins, then scores of 41 and 61. Nothing here sets
-        // the Achievement flags.
+        // Thresholds are strict: 6, 11 and 16 coins, then scores of 41 and 61. Each flag is set
+        // when its threshold is met, and saved with the run's data.
         if(!GameDataSingleton.GetInstance.Achievement00 && currentCoins > 5)
         {
+            GameDataSingleton.GetInstance.Achievement00 = true;
             if(GameDataSingleton.GetInstance.GameCenterAuth)
                 Bridge.UnlockAchievement(AppEventHandler.Achievements[0]);
         }
         
         if(!GameDataSingleton.GetInstance.Achievement01 && currentCoins > 10)
         {
+            GameDataSingleton.GetInstance.Achievement01 = true;
             if(GameDataSingleton.GetInstance.GameCenterAuth)
                 Bridge.UnlockAchievement(AppEventHandler.Achievements[1]);
         }
         
         if(!GameDataSingleton.GetInstance.Achievement02 && currentCoins > 15)
         {
+            GameDataSingleton.GetInstance.Achievement02 = true;
             if(GameDataSingleton.GetInstance.GameCenterAuth)
                 Bridge.UnlockAchievement(AppEventHandler.Achievements[2]);
         }
         
         if(!GameDataSingleton.GetInstance.Achievement03 && currentScore > 40)
         {
+            GameDataSingleton.GetInstance.Achievement03 = true;
             if(GameDataSingleton.GetInstance.GameCenterAuth)
                 Bridge.UnlockAchievement(AppEventHandler.Achievements[3]);
         }
         
         if(!GameDataSingleton.GetInstance.Achievement04 && currentScore > 60)
         {
+            GameDataSingleton.GetInstance.Achievement04 = true;
             if(GameDataSingleton.GetInstance.GameCenterAuth)
                 Bridge.UnlockAchievement(AppEventHandler.Achievements[4]);
         }

@@ -185,7 +185,13 @@ namespace AlleTro
 			AndroidInAppPurchaseManager.instance.purchase(productId);
 		}
 		
-		public static void restorePurchases() {}
+		/// <summary>
+		/// Re-reads the store's purchases; OnRestoreComplete reports whether the read succeeded.
+		/// </summary>
+		public static void restorePurchases() {
+			AndroidInAppPurchaseManager.instance.addEventListener("on_retrieve_produc_finished", OnRestoreFinishedDelegate);
+			AndroidInAppPurchaseManager.instance.retrieveProducDetails();
+		}
 		
 		/// <summary>
 		/// Returns the literal "BUY" while the product's details are not in the inventory. The
@@ -409,6 +415,12 @@ namespace AlleTro
 			// retrieveProducDetails needs a fresh addEventListener.
 			AndroidInAppPurchaseManager.instance.removeEventListener ("on_retrieve_produc_finished", OnRetriveProductsFinishedDelegate);
 			OnRetrieveProductFinished (result.isSuccess);
+		}
+		
+		public static void OnRestoreFinishedDelegate (CEvent e) {
+			BillingResult result = e.data as BillingResult;
+			AndroidInAppPurchaseManager.instance.removeEventListener ("on_retrieve_produc_finished", OnRestoreFinishedDelegate);
+			OnRestoreComplete (result.isSuccess);
 		}
 		
 		/// <summary>

@@ -1,0 +1,36 @@
+// Stand-in for the Android Native plug-in: AndroidNativeUtility (package check result event) and AN_PackageCheckResult.
+using System;
+using UnityEngine;
+
+public class AN_PackageCheckResult
+{
+	public string packageName;
+	public bool IsSucceeded;
+
+	public AN_PackageCheckResult(string packageName, bool isSucceeded)
+	{
+		this.packageName = packageName;
+		IsSucceeded = isSucceeded;
+	}
+}
+
+public class AndroidNativeUtility
+{
+	private static AndroidNativeUtility _instance;
+
+	public Action<AN_PackageCheckResult> OnPackageCheckResult = delegate {};
+
+	static AndroidNativeUtility()
+	{
+		Host.Resetting += () => _instance = null;
+	}
+
+	public static AndroidNativeUtility instance {
+		get {
+			if(_instance == null) {
+				_instance = new AndroidNativeUtility();
+			}
+			return _instance;
+		}
+	}
+}
