@@ -114,20 +114,30 @@ public static class Program
 	}
 
 	/// <summary>
-	/// Moves the shop carousel x world units, as an NGUI drag moves the scroll view and its content.
+	/// Moves the shop carousel x world units, as an NGUI drag moves the scroll view with its content;
+	/// like NGUI's restrict-within-panel it springs back so an end character stays at the centre.
 	/// </summary>
 	public static void Drag(float x)
 	{
-		foreach (GameObject go in Host.AllObjects())
+		ShopCharacter row = UnityEngine.Object.FindObjectOfType<ShopCharacter>();
+		if (row == null || row.transform.childCount == 0 || row.GetComponentInParent<UIScrollView>() == null)
 		{
-			UIScrollView scroll = go.GetComponent<UIScrollView>();
-			if (scroll != null && go.activeInHierarchy)
-			{
-				go.transform.position += new Vector3(x, 0, 0);
-				return;
-			}
+			Host.Print("[drag] no carousel on screen");
+			return;
 		}
-		Host.Print("[drag] no carousel on screen");
+		Transform scroll = row.GetComponentInParent<UIScrollView>().transform;
+		scroll.position += new Vector3(x, 0, 0);
+		float centre = Camera.main.transform.position.x;
+		float first = row.transform.GetChild(0).position.x;
+		float last = row.transform.GetChild(row.transform.childCount - 1).position.x;
+		if (first > centre)
+		{
+			scroll.position += new Vector3(centre - first, 0, 0);
+		}
+		else if (last < centre)
+		{
+			scroll.position += new Vector3(centre - last, 0, 0);
+		}
 	}
 
 	/// <summary>

@@ -184,8 +184,9 @@ public static class Scenes
 
 	/// <summary>
 	/// PatternSystem with its pool of modules. Every module is 6 units tall (its 3D box), with a
-	/// coin low in the centre column and enemies above it in that column, so a plain hold from the
-	/// start picks a coin and then meets an enemy.
+	/// coin low in the centre column and an enemy above it that starts in that column when the
+	/// module is shown and slowly sweeps out and back: a plain hold at the start of a game picks
+	/// the coin and then meets the enemy; waiting lets it pass.
 	/// </summary>
 	public static Transform[] BuildPatternSystem(Camera gameCamera)
 	{
@@ -208,18 +209,10 @@ public static class Scenes
 			m.background = Sprite(background, 5.6f, 6);
 
 			CoinPiece(module.transform, 0, 1 + 0.1f * (i % 3), i % 2 == 1);
-			switch (i % 3)
+			EnemyPiece(module.transform, 0, 4, 1.4f, 2, i % 2 == 0, i % 3 == 1);
+			if (i % 3 == 2)
 			{
-				case 0:
-					EnemyPiece(module.transform, 0, 4, 1.4f, 0, false, true);
-					break;
-				case 1:
-					EnemyPiece(module.transform, 0, 4, 1.8f, 0.4f, i % 2 == 0, false);
-					break;
-				default:
-					EnemyPiece(module.transform, 0, 3.6f, 1.4f, 0, false, true);
-					EnemyPiece(module.transform, 0, 5.2f, 1.8f, 0.4f, true, false);
-					break;
+				EnemyPiece(module.transform, -1.8f, 2.5f, 0.6f, 0, true, true);
 			}
 			modules[i] = module.transform;
 		}
@@ -259,7 +252,7 @@ public static class Scenes
 		enemy.clockWise = toRight;
 		enemy.hasXDisplacement = sweep > 0;
 		enemy.pingpong = true;
-		enemy.speedXDisplacement = 0.02f;
+		enemy.speedXDisplacement = 0.006f;
 		enemy.maxXDisplacemenet = sweep;
 		enemy.startToRight = toRight;
 		return enemy;
@@ -400,8 +393,8 @@ public static class Scenes
 		SetView(view, ViewManager.ViewNames.mainmenu, ViewManager.ViewNames.dropdown, ViewManager.ViewNames.crosspromo);
 		view.mediaCaption = AppEventHandler.gameName;
 		view.mediaMessage = new string[] {
-			"I'm diving with Arrow Submarine! Get it: https://play.google.com/store/apps/details?id=" + AppEventHandler.bundleId,
-			"How deep can you go? Play Arrow Submarine: https://play.google.com/store/apps/details?id=" + AppEventHandler.bundleId };
+			"I'm diving with " + AppEventHandler.gameName + "! Get it: https://play.google.com/store/apps/details?id=" + AppEventHandler.bundleId,
+			"How deep can you go? Play " + AppEventHandler.gameName + ": https://play.google.com/store/apps/details?id=" + AppEventHandler.bundleId };
 		Label("title", go.transform, 0, 3, AppEventHandler.gameName);
 		Button("play", go.transform, 0, -1, Show(buttons, ViewManager.ViewNames.gameplay));
 		shopButton = Button("shop", go.transform, -1.5f, -3, Show(buttons, ViewManager.ViewNames.shop));
@@ -511,8 +504,8 @@ public static class Scenes
 
 		view.mediaCaption = AppEventHandler.gameName;
 		view.mediaMessage00 = new string[] { "I scored ", "I dived " };
-		view.mediaMessage01 = new string[] { " points in Arrow Submarine! Can you beat me? https://play.google.com/store/apps/details?id=" + AppEventHandler.bundleId,
-			" metres deep in Arrow Submarine! https://play.google.com/store/apps/details?id=" + AppEventHandler.bundleId };
+		view.mediaMessage01 = new string[] { " points in " + AppEventHandler.gameName + "! Can you beat me? https://play.google.com/store/apps/details?id=" + AppEventHandler.bundleId,
+			" metres deep in " + AppEventHandler.gameName + "! https://play.google.com/store/apps/details?id=" + AppEventHandler.bundleId };
 		view.gamesBetweenAds = 3;
 
 		Button("replay", go.transform, 0, -3, Show(buttons, ViewManager.ViewNames.gameplay));
@@ -534,7 +527,9 @@ public static class Scenes
 		DropDown drop = go.AddComponent<DropDown>();
 		view.dropDown = drop;
 
-		GameObject background = Obj("dropdownbackground", go.transform, 2, 4);
+		// Local heights are in widget pixels: the background hangs down from the options button and
+		// the icons sit below it, 100 apart.
+		GameObject background = Obj("dropdownbackground", go.transform, 0, 0);
 		UISprite backSprite = background.AddComponent<UISprite>();
 		backSprite.height = 60;
 		drop.backgrounTween = background.AddComponent<TweenHeight>();
@@ -544,7 +539,7 @@ public static class Scenes
 		drop.backgrounTween.enabled = false;
 		drop.backgrounAndroidHeight = 460;
 
-		UIButton options = Button("options", go.transform, 2, 4, new EventDelegate(drop, "OnOptionsClicked"));
+		UIButton options = Button("options", go.transform, 0, 0, new EventDelegate(drop, "OnOptionsClicked"));
 		drop.optionIcon = options.gameObject.AddComponent<TweenRotation>();
 		drop.optionIcon.to = new Vector3(0, 0, -90);
 		drop.optionIcon.duration = 0.3f;
@@ -557,12 +552,12 @@ public static class Scenes
 		UIButton restore = Button("restore", go.transform, 0, 0, new EventDelegate(view, "RestorePurchases"));
 		UIButton rate = Button("rate", go.transform, 0, 0, new EventDelegate(view, "RateUs"));
 		UIButton boards = Button("leaderboards", go.transform, 0, 0, new EventDelegate(view, "ShowLeaderBoards"));
-		// Local heights in widget pixels below the background's top, as the options sit in NGUI.
 		UIButton[] icons = { sound, restore, rate, boards };
 		drop.optionsIcons = new TweenScale[icons.Length];
 		for (int i = 0; i < icons.Length; i++)
 		{
-			icons[i].transform.localPosition = new Vector3(2, -100 * (i + 1), 0);
+			icons[i].transform.localPosition = new Vector3(0, -100 * (i + 1), 0);
+			icons[i].transform.localScale = Vector3.zero;
 			TweenScale tween = icons[i].gameObject.AddComponent<TweenScale>();
 			tween.from = Vector3.zero;
 			tween.to = Vector3.one;
@@ -570,7 +565,6 @@ public static class Scenes
 			tween.enabled = false;
 			drop.optionsIcons[i] = tween;
 		}
-		background.transform.localPosition = new Vector3(2, 0, 0);
 		return view;
 	}
 
