@@ -59,27 +59,15 @@ public static class World
 		Host.RunSeconds(2f);
 	}
 
-	public static GameObject Find(string name)
-	{
-		foreach (GameObject go in Host.AllObjects())
-		{
-			if (go.name == name && go.activeInHierarchy)
-			{
-				return go;
-			}
-		}
-		return null;
-	}
-
 	/// <summary>
-	/// Clicks the named button and lets the game answer; false when the click did nothing.
+	/// Runs player commands, one a string, as typed.
 	/// </summary>
-	public static bool Tap(string name)
+	public static void Do(params string[] commands)
 	{
-		GameObject button = Find(name);
-		bool clicked = button != null && UICamera.Click(button);
-		Host.RunSeconds(0.5f);
-		return clicked;
+		foreach (string command in commands)
+		{
+			Program.Run(command);
+		}
 	}
 
 	public static bool Printed(string text)
