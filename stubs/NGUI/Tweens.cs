@@ -14,6 +14,7 @@ public abstract class UITweener : MonoBehaviour
 
 	private float mFactor = 0f;
 	private bool mForward = true;
+	private static UITweener current;
 
 	void Update()
 	{
@@ -26,7 +27,9 @@ public abstract class UITweener : MonoBehaviour
 			OnUpdate(mFactor);
 			enabled = false;
 			// Handlers may add to or remove from the list while it runs.
+			current = this;
 			EventDelegate.Execute(new List<EventDelegate>(onFinished));
+			current = null;
 		}
 		else
 		{
@@ -41,6 +44,12 @@ public abstract class UITweener : MonoBehaviour
 	public void Play(bool forward)
 	{
 		mForward = forward;
+		// As NGUI, which plays at once: replayed by its own onFinished toward the end it is at, the
+		// tween ends there again without a second onFinished.
+		if (current == this && mFactor == (forward ? 1f : 0f))
+		{
+			return;
+		}
 		enabled = true;
 	}
 
