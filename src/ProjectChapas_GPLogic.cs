@@ -25,8 +25,7 @@ public class ProjectChapas_GPLogic : GamePlayLogic
         
         NotificationCenter.defaultCenter.addListener(OnCoinPicked, NotificationTypes.oncoinpicked);
         
-        // False until the first input starts the clock; after that, in interval mode, it also
-        // gates each point.
+        // False until the first input starts the clock.
         canAddPoints = false;
     }
     
@@ -159,9 +158,8 @@ public class ProjectChapas_GPLogic : GamePlayLogic
 
     /// <summary>
     /// With an interval of 1, the score is the whole seconds played. Otherwise one point is added
-    /// each time the whole seconds reach a multiple of the interval. canAddPoints is re-armed while
-    /// off the multiple, so each multiple scores once. With interval 3, times 3.0 to 3.99 add one
-    /// point and times 4.0 to 5.99 re-arm it.
+    /// each time the whole seconds reach a multiple of the interval: with interval 3, 3.0 gives 1
+    /// and 6.0 gives 2.
     /// </summary>
     private void AddPoints()
     {   
@@ -173,15 +171,9 @@ public class ProjectChapas_GPLogic : GamePlayLogic
                 currentScore = (int)(playingTime);
             }
         }
-        else if(((int)(playingTime) % timeBetweenAddPoints) == 0 && canAddPoints)
+        else if(canAddPoints)
         {
-            canAddPoints = false;
-            
-            currentScore++;
-        }
-        else if(((int)(playingTime) % timeBetweenAddPoints) != 0)
-        {
-            canAddPoints = true;
+            currentScore = (int)(playingTime) / timeBetweenAddPoints;
         }
                 
     }
