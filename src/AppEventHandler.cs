@@ -112,6 +112,7 @@ public class AppEventHandler : MonoBehaviour
 		AlleTro.Bridge.OnGameCenterAuth += OnGameCenterAuth;
 		AlleTro.Bridge.addEventListener("PLAYER_DISCONNECTED");
 		AlleTro.Bridge.OnPlayerDisconnected += OnPlayerDisconnected;
+		AlleTro.Bridge.addEventListener("GAME_CENTER_LEADERBOARD_SCORE_LOADED");
 		AlleTro.Bridge.OnScoreLoaded += OnScoreLoaded;
 
 		// An already connected player is handled at once, since the authenticated event will not
