@@ -332,6 +332,9 @@ public class AppEventHandler : MonoBehaviour
 		if(GameDataSingleton.GetInstance.Achievement04 == true){
 			AlleTro.Bridge.UnlockAchievement(Achievements[4]);
 		}
+
+		// The service's best score is asked for; OnScoreLoaded keeps the higher of it and the local one.
+		AlleTro.Bridge.loadCurrentPlayerScore(LeaderboardId);
 		
 		GameDataSingleton.GetInstance.SaveData(); 
 	}
