@@ -18,15 +18,10 @@ namespace UnityEngine
 			return World.StartCoroutine(this, routine);
 		}
 
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-		public void StopCoroutine(IEnumerator routine) { World.StopCoroutines(this, routine); }
 		public void StopAllCoroutines() { World.StopCoroutines(this, null); }
 
 		public void Invoke(string methodName, float time) { World.AddInvoke(this, methodName, time); }
-		public void CancelInvoke() { World.CancelInvokes(this, null); }
-		public void CancelInvoke(string methodName) { World.CancelInvokes(this, methodName); }
 
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class YieldInstruction { }

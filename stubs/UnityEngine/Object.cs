@@ -123,32 +123,6 @@ namespace UnityEngine
 		}
 		public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
 
-		public T GetComponentInChildren<T>()
-		{
-			if (!activeInHierarchy) return default(T);
-			T t = GetComponent<T>();
-			if (t != null) return t;
-			foreach (Transform child in tr)
-			{
-				t = child.gameObject.GetComponentInChildren<T>();
-				if (t != null) return t;
-			}
-			return default(T);
-		}
-
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-		{
-			var list = new List<T>();
-			CollectInChildren(list, includeInactive);
-			return list.ToArray();
-		}
-		void CollectInChildren<T>(List<T> list, bool includeInactive)
-		{
-			if (!includeInactive && !activeInHierarchy) return;
-			list.AddRange(GetComponents<T>());
-			foreach (Transform child in tr) child.gameObject.CollectInChildren(list, includeInactive);
-		}
-
 		public T GetComponentInParent<T>()
 		{
 			for (Transform t = tr; t != null; t = t.parent)
@@ -203,8 +177,6 @@ namespace UnityEngine
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
 
 		public void SendMessage(string methodName) { go.SendMessage(methodName); }

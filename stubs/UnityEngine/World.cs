@@ -404,12 +404,15 @@ namespace UnityEngine
 				Time.deltaTime = 1f / 60f;
 			}
 			RunStarts();
-			ForEachLive(b =>
-			{
-				if (!b.started) { b.started = true; Send(b, "Start"); }
-				if (b.live) Send(b, "Update");
-			});
-			ForEachLive(b => { if (b.started) Send(b, "LateUpdate"); });
+			// Only behaviours live when the pass begins get this frame's Update; one enabled during it waits for the next.
+			var updating = new List<MonoBehaviour>();
+			ForEachLive(updating.Add);
+			foreach (MonoBehaviour b in updating)
+				if (b.live && !b.destroyed)
+				{
+					if (!b.started) { b.started = true; Send(b, "Start"); }
+					Send(b, "Update");
+				}
 			RunCoroutines(false);
 			RunTimers();
 			RunCoroutines(true);
