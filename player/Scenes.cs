@@ -393,8 +393,8 @@ public static class Scenes
 		SetView(view, ViewManager.ViewNames.mainmenu, ViewManager.ViewNames.dropdown, ViewManager.ViewNames.crosspromo);
 		view.mediaCaption = AppEventHandler.gameName;
 		view.mediaMessage = new string[] {
-			"I'm diving with " + AppEventHandler.gameName + "! Get it: https://play.google.com/store/apps/details?id=" + AppEventHandler.bundleId,
-			"How deep can you go? Play " + AppEventHandler.gameName + ": https://play.google.com/store/apps/details?id=" + AppEventHandler.bundleId };
+			"I'm diving with " + AppEventHandler.gameName + "!",
+			"How deep can you go? Play " + AppEventHandler.gameName + "!" };
 		Label("title", go.transform, 0, 3, AppEventHandler.gameName);
 		Button("play", go.transform, 0, -1, Show(buttons, ViewManager.ViewNames.gameplay));
 		shopButton = Button("shop", go.transform, -1.5f, -3, Show(buttons, ViewManager.ViewNames.shop));
@@ -504,8 +504,8 @@ public static class Scenes
 
 		view.mediaCaption = AppEventHandler.gameName;
 		view.mediaMessage00 = new string[] { "I scored ", "I dived " };
-		view.mediaMessage01 = new string[] { " points in " + AppEventHandler.gameName + "! Can you beat me? https://play.google.com/store/apps/details?id=" + AppEventHandler.bundleId,
-			" metres deep in " + AppEventHandler.gameName + "! https://play.google.com/store/apps/details?id=" + AppEventHandler.bundleId };
+		view.mediaMessage01 = new string[] { " points in " + AppEventHandler.gameName + "! Can you beat me?",
+			" metres deep in " + AppEventHandler.gameName + "!" };
 		view.gamesBetweenAds = 3;
 
 		Button("replay", go.transform, 0, -3, Show(buttons, ViewManager.ViewNames.gameplay));
@@ -583,7 +583,7 @@ public static class Scenes
 		UIButton promo = Button("promo", go.transform, -2, -4, new EventDelegate(cross, "OnClickCrossPromotion"));
 		cross.iconCrossPromotion = promo.gameObject.AddComponent<UITexture>();
 		cross.dummyIconsCrossPromotion.Add(new Texture2D(192, 192));
-		cross.dummyUrlsCrossPromotion.Add("https://play.google.com/store/apps/details?id=" + AppEventHandler.bundleId);
+		cross.dummyUrlsCrossPromotion.Add("market://details?id=" + AppEventHandler.bundleId);
 		cross.dummyNamesCrossPromotion.Add(AppEventHandler.gameName);
 		return view;
 	}

@@ -11,8 +11,8 @@ public class CrossPromotionTests
 	public void TheTileShowsAShownGameAndOpensItsUrl()
 	{
 		World.Start();
-		Assert.NotNull(Find("promo").GetComponent<UITexture>().mainTexture);
-		Assert.True(Find("promobackground").GetComponent<UITexture>().enabled);
+		Assert.NotNull(World.Find("promo").GetComponent<UITexture>().mainTexture);
+		Assert.True(World.Find("promobackground").GetComponent<UITexture>().enabled);
 		Assert.Equal(Shown, new[] { World.Data.UrlIcon00CrossPromotion, World.Data.UrlIcon01CrossPromotion, World.Data.UrlIcon02CrossPromotion });
 		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "iconBot.png")));
 
@@ -32,7 +32,7 @@ public class CrossPromotionTests
 
 		World.Start(keepData: true);
 		Assert.Equal(fetched, World.Data.TimeCrossPromotion);
-		Assert.NotNull(Find("promo").GetComponent<UITexture>().mainTexture);
+		Assert.NotNull(World.Find("promo").GetComponent<UITexture>().mainTexture);
 		World.Do("tap promo");
 		Assert.True(World.Printed("[url] https://example.com/saved"));
 
@@ -65,17 +65,5 @@ public class CrossPromotionTests
 		Assert.Equal(1, World.Data.HaveCharacter00);
 		Assert.Equal(1, World.Data.IsAudioEnabled);
 		Assert.Equal("https://example.com/saved", World.Data.UrlIcon00CrossPromotion);
-	}
-
-	static GameObject Find(string name)
-	{
-		foreach (GameObject go in Host.AllObjects())
-		{
-			if (go.name == name)
-			{
-				return go;
-			}
-		}
-		return null;
 	}
 }

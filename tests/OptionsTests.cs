@@ -9,7 +9,7 @@ public class OptionsTests
 	public void OptionsOpensMutesTheMusicAndCloses()
 	{
 		World.Start();
-		UISprite background = Find("dropdownbackground").GetComponent<UISprite>();
+		UISprite background = World.Find("dropdownbackground").GetComponent<UISprite>();
 		AudioSource music = World.Data.audioManager.sourceMusic;
 		Assert.True(music.isPlaying);
 
@@ -20,22 +20,22 @@ public class OptionsTests
 		Assert.Equal(460, background.height);
 		foreach (string icon in Icons)
 		{
-			Assert.Equal(Vector3.one, Find(icon).transform.localScale);
+			Assert.Equal(Vector3.one, World.Find(icon).transform.localScale);
 		}
 
 		World.Do("tap sound");
 		Assert.False(music.isPlaying);
-		Assert.True(Find("soundoff").activeSelf);
-		Assert.False(Find("soundon").activeSelf);
+		Assert.True(World.Find("soundoff").activeSelf);
+		Assert.False(World.Find("soundon").activeSelf);
 
 		World.Do("tap options", "wait 0.5");
 		Assert.Equal(60, background.height);
-		Assert.Equal(Vector3.zero, Find("sound").transform.localScale);
+		Assert.Equal(Vector3.zero, World.Find("sound").transform.localScale);
 
 		World.Start(keepData: true);
 		Assert.Equal(0, World.Data.IsAudioEnabled);
 		Assert.False(World.Data.audioManager.sourceMusic.isPlaying);
-		Assert.True(Find("soundoff").activeSelf);
+		Assert.True(World.Find("soundoff").activeSelf);
 
 		World.Do("tap options", "tap sound");
 		Assert.True(World.Data.audioManager.sourceMusic.isPlaying);
@@ -63,9 +63,7 @@ public class OptionsTests
 		World.Clean();
 		// Sign-in was declined on the earlier starts, so this start does not try it.
 		World.Data.PlayerConnectionAttemps = 3;
-		Scenes.Register();
-		Host.LoadFirstScene(Scenes.First);
-		Host.RunSeconds(2f);
+		World.Launch();
 
 		World.Do("tap options", "tap leaderboards", "no");
 		Assert.True(World.Printed("[dialog] Leaderboard:"));
@@ -79,17 +77,5 @@ public class OptionsTests
 
 		World.Do("tap leaderboards");
 		Assert.True(World.Printed("[leaderboard] " + AppEventHandler.LeaderboardId));
-	}
-
-	static GameObject Find(string name)
-	{
-		foreach (GameObject go in Host.AllObjects())
-		{
-			if (go.name == name)
-			{
-				return go;
-			}
-		}
-		return null;
 	}
 }

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -9,11 +8,6 @@ public class ScoreViewTests
 	static void Game()
 	{
 		World.Do(Object.FindObjectOfType<ScoreView>() == null ? "tap play" : "tap replay", "hold 3", "wait 4");
-	}
-
-	static ScoreView View()
-	{
-		return Host.AllObjects().Select(go => go.GetComponent<ScoreView>()).First(view => view != null);
 	}
 
 	static bool Shown(string label, string text)
@@ -73,7 +67,7 @@ public class ScoreViewTests
 		Game();
 		Game();
 		int coins = World.Data.TotalCoins;
-		UIButton video = View().incentVideoButton;
+		UIButton video = World.Component<ScoreView>().incentVideoButton;
 		Assert.True(video.enabled);
 
 		// A double tap: the first shows the one ready ad, the second finds none ready.
@@ -102,7 +96,7 @@ public class ScoreViewTests
 	public void TheInterstitialShowsOnEveryNthGameButNotWithAdsRemoved()
 	{
 		World.Start();
-		View().gamesBetweenAds = 2;
+		World.Component<ScoreView>().gamesBetweenAds = 2;
 
 		Game();
 		Assert.False(World.Printed("[ad] interstitial shown"));

@@ -7,11 +7,6 @@ using Xunit;
 
 public class ShopTests
 {
-	static ShopView Shop()
-	{
-		return Host.AllObjects().Select(go => go.GetComponent<ShopView>()).First(view => view != null);
-	}
-
 	// The value last written to the PlayerPrefs file, as the next start reads it.
 	static int Saved(string key)
 	{
@@ -24,9 +19,7 @@ public class ShopTests
 	{
 		World.Clean();
 		AndroidInAppPurchaseManager.MarkPurchased(sku);
-		Scenes.Register();
-		Host.LoadFirstScene("Start");
-		Host.RunSeconds(2f);
+		World.Launch();
 	}
 
 	[Fact]
@@ -35,7 +28,7 @@ public class ShopTests
 		World.Start();
 		World.Data.TotalCoins = 50;
 		World.Do("tap shop", "look");
-		ShopView shop = Shop();
+		ShopView shop = World.Component<ShopView>();
 		Assert.True(World.Printed("[look]   label totalcoins: \"50\""));
 		Assert.Equal(0, World.Data.FocusedCharacter);
 		Assert.True(shop.selectedCharButton.gameObject.activeSelf);
@@ -75,10 +68,10 @@ public class ShopTests
 		World.Do("tap shop", "drag -1", "tap buycoins");
 
 		Assert.True(World.Printed("[tap] buycoins: disabled"));
-		Assert.False(Shop().coinPurchaseButton.enabled);
+		Assert.False(World.Component<ShopView>().coinPurchaseButton.enabled);
 		Assert.Equal(0, World.Data.HaveCharacter01);
 		Assert.Equal(9, World.Data.TotalCoins);
-		Assert.True(Shop().charactersBlackSprite[1].enabled);
+		Assert.True(World.Component<ShopView>().charactersBlackSprite[1].enabled);
 	}
 
 	[Fact]
@@ -89,8 +82,8 @@ public class ShopTests
 
 		Assert.True(World.Printed("[message] Purchase Failed"));
 		Assert.Equal(0, World.Data.HaveCharacter01);
-		Assert.True(Shop().charactersBlackSprite[1].enabled);
-		Assert.True(Shop().moneyPurchaseButton.gameObject.activeSelf);
+		Assert.True(World.Component<ShopView>().charactersBlackSprite[1].enabled);
+		Assert.True(World.Component<ShopView>().moneyPurchaseButton.gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -103,16 +96,16 @@ public class ShopTests
 			typeof(GameDataSingleton).GetProperty("HaveCharacter" + i.ToString("00")).SetValue(World.Data, 1);
 		}
 		World.Do("tap shop");
-		UIButton unlockAll = Shop().unlockAllButton;
+		UIButton unlockAll = World.Component<ShopView>().unlockAllButton;
 		Assert.True(unlockAll.enabled);
 		World.Do("drag -11", "tap buycoins");
 		Assert.Equal(1, World.Data.HaveCharacter11);
 		Assert.False(unlockAll.enabled);
 
-		StartOwning("com.submarine.arrow.goup.unlockall");
+		StartOwning(AppEventHandler.UnlockAll);
 		World.Do("tap shop");
 		Assert.Equal(1, World.Data.AllCharsUnlocked);
 		Assert.Equal(1, World.Data.HaveCharacter07);
-		Assert.False(Shop().unlockAllButton.enabled);
+		Assert.False(World.Component<ShopView>().unlockAllButton.enabled);
 	}
 }

@@ -31,7 +31,7 @@ public class StartTests
 		Assert.Equal(0f, fade.alpha);
 		Assert.True(highest - lowest > 0.3f && highest < -1.5f && lowest > -3.5f);
 		Assert.Equal(new[] { "mainmenu", "dropdown", "crosspromo" }, Views());
-		Assert.True(World.Printed("label title: \"Arrow Submarine\"") && World.Printed("buttons: play, shop, share"));
+		Assert.True(World.Printed("label title: \"" + AppEventHandler.gameName + "\"") && World.Printed("buttons: play, shop, share"));
 
 		World.Data.IsAudioEnabled = 0;
 		World.Data.SaveData();

@@ -19,9 +19,7 @@ public class StoreAndServicesTests
 		{
 			AndroidInAppPurchaseManager.MarkPurchased(sku);
 		}
-		Scenes.Register();
-		Host.LoadFirstScene("Start");
-		Host.RunSeconds(2f);
+		World.Launch();
 		Assert.True(Bridge.IsStoreLoaded);
 		refunded = World.Printed("refund del character");
 		World.Clean(keepData: true);

@@ -54,9 +54,48 @@ public static class World
 	public static void Start(bool keepData = false)
 	{
 		Clean(keepData);
+		Launch();
+	}
+
+	/// <summary>
+	/// Starts the app on the world as a test has set it up after Clean.
+	/// </summary>
+	public static void Launch()
+	{
 		Scenes.Register();
-		Host.LoadFirstScene("Start");
+		Host.LoadFirstScene(Scenes.First);
 		Host.RunSeconds(2f);
+	}
+
+	/// <summary>
+	/// The first live object of that name, active or not.
+	/// </summary>
+	public static GameObject Find(string name)
+	{
+		foreach (GameObject go in Host.AllObjects())
+		{
+			if (go.name == name)
+			{
+				return go;
+			}
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// The first live component of that type, on an active object or not.
+	/// </summary>
+	public static T Component<T>() where T : Component
+	{
+		foreach (GameObject go in Host.AllObjects())
+		{
+			T component = go.GetComponent<T>();
+			if (component != null)
+			{
+				return component;
+			}
+		}
+		return null;
 	}
 
 	/// <summary>

@@ -6,8 +6,6 @@ public enum AndroidDialogResult
 {
 	POSITIVE,
 	NEGATIVE,
-	NEUTRAL,
-	CLOSED
 }
 
 public class AndroidDialog

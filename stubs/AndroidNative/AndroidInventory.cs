@@ -59,8 +59,4 @@ public class BillingResult
 	public bool isSuccess {
 		get { return response == OK; }
 	}
-
-	public bool isFailure {
-		get { return !isSuccess; }
-	}
 }

@@ -6,12 +6,6 @@ public class AN_PackageCheckResult
 {
 	public string packageName;
 	public bool IsSucceeded;
-
-	public AN_PackageCheckResult(string packageName, bool isSucceeded)
-	{
-		this.packageName = packageName;
-		IsSucceeded = isSucceeded;
-	}
 }
 
 public class AndroidNativeUtility

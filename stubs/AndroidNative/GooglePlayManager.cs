@@ -6,15 +6,12 @@ using UnionAssets.FLE;
 
 public enum GPBoardTimeSpan
 {
-	TODAY,
-	WEEK,
 	ALL_TIME
 }
 
 public enum GPCollectionType
 {
 	GLOBAL,
-	FRIENDS
 }
 
 public class GooglePlayResult

@@ -74,7 +74,6 @@ public class HZVideoAd
 	internal static HZAdKind kind = new HZAdKind("video", false);
 
 	public static void fetch(string tag = null) { kind.fetch(tag); }
-	public static bool isAvailable(string tag = null) { return kind.isAvailable(tag); }
 	public static void show(string tag = null) { kind.show(tag); }
 	public static void setDisplayListener(Action<string, string> listener) { kind.listener = listener; }
 }

@@ -5,9 +5,7 @@ public class Light2D : MonoBehaviour
 {
 	public enum LightDetailSetting
 	{
-		Rays_50,
 		Rays_100,
-		Rays_200
 	}
 
 	private Color lightColor = Color.white;

@@ -25,9 +25,6 @@ public class EventDelegate
 		mMethodName = methodName;
 	}
 
-	public MonoBehaviour target { get { return mTarget; } }
-	public string methodName { get { return mMethodName; } }
-
 	/// <summary>
 	/// Calls the callback, or the target's method of that name with no arguments, of any
 	/// visibility. False when the target is gone or has no such method.

@@ -12,8 +12,6 @@ namespace UnityEngine
 		public bool orthographic = true;
 		public float orthographicSize = 5;
 		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000;
-		public float depth;
 		public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0);
 
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
@@ -41,11 +39,6 @@ namespace UnityEngine
 		{
 			Quaternion rot = transform.rotation;
 			return new Ray(transform.position + rot * ScreenToLocal(p, nearClipPlane), rot * Vector3.forward);
-		}
-
-		public Vector3 ScreenToWorldPoint(Vector3 p)
-		{
-			return transform.position + transform.rotation * ScreenToLocal(p, p.z);
 		}
 
 		public Vector3 WorldToScreenPoint(Vector3 w)

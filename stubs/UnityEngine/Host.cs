@@ -84,13 +84,8 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; internal set; } = 1f / 60f;
-		public static float unscaledDeltaTime { get { return 1f / 60f; } }
-		public static float fixedDeltaTime { get { return (float)World.FixedTicks / World.TicksPerSecond; } }
 		public static float time { get { return (float)World.Now; } }
-		public static float unscaledTime { get { return time; } }
-		public static float realtimeSinceStartup { get { return time; } }
 		public static float timeSinceLevelLoad { get { return (float)(World.ticks - World.levelTicks) / World.TicksPerSecond; } }
-		public static int frameCount { get { return World.frame; } }
 		/// <summary>Stored only: the game never changes it.</summary>
 		public static float timeScale { get; set; } = 1;
 	}

@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+	public enum TextureFormat { RGB24 = 3 }
 
 	public class Texture : Object
 	{
@@ -69,7 +69,6 @@ namespace UnityEngine
 
 		public bool isDone { get { return task.IsCompleted; } }
 		public byte[] bytes { get { return task.IsCompletedSuccessfully ? task.Result : new byte[0]; } }
-		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 
 		public string error
 		{
@@ -117,7 +116,6 @@ namespace UnityEngine
 		public float volume = 1;
 		public float pitch = 1;
 		public bool loop;
-		public bool mute;
 		bool playing, paused;
 		double startedAt;
 
@@ -130,7 +128,6 @@ namespace UnityEngine
 
 		public void Pause() { if (playing) paused = true; }
 		public void Stop() { playing = paused = false; }
-		public void PlayOneShot(AudioClip c, float volumeScale = 1) { }
 
 		/// <summary>Playing from Play until Stop or Pause; a clip that does not loop ends after its length.</summary>
 		public bool isPlaying
@@ -148,7 +145,6 @@ namespace UnityEngine
 		double startedAt;
 
 		public void Play() { playing = true; startedAt = World.Now; }
-		public void Stop() { playing = false; }
 		public void Clear() { }
 
 		public bool isPlaying { get { return playing && (loop || World.Now - startedAt < duration); } }

@@ -8,7 +8,7 @@ namespace UnityEngine
 	public enum ForceMode2D { Force, Impulse }
 
 	[Flags]
-	public enum RigidbodyConstraints2D { None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezePosition = 3, FreezeRotation = 4, FreezeAll = 7 }
+	public enum RigidbodyConstraints2D { None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezeRotation = 4 }
 
 	public class Rigidbody2D : Component
 	{
@@ -19,7 +19,6 @@ namespace UnityEngine
 		public RigidbodyConstraints2D constraints;
 		internal Vector2 force;
 
-		public void AddForce(Vector2 f) { AddForce(f, ForceMode2D.Force); }
 		public void AddForce(Vector2 f, ForceMode2D mode)
 		{
 			if (mode == ForceMode2D.Impulse) velocity += f / mass;
@@ -160,7 +159,6 @@ namespace UnityEngine
 
 	public class Collider : Component
 	{
-		public bool enabled = true;
 		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 	}
 
