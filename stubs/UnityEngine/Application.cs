@@ -23,7 +23,6 @@ namespace UnityEngine
 		}
 
 		public static int targetFrameRate { get; set; } = -1;
-		public static string loadedLevelName { get; internal set; } = "";
 
 		public static void OpenURL(string url) { Host.Print("[url] " + url); }
 

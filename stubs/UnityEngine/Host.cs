@@ -14,14 +14,6 @@ namespace UnityEngine
 		/// <summary>Raised at the end of Reset, so stand-ins with static state clear it.</summary>
 		public static event Action Resetting;
 
-		static int seed;
-		/// <summary>Seed of UnityEngine.Random; setting it reseeds at once.</summary>
-		public static int Seed
-		{
-			get { return seed; }
-			set { seed = value; Random.Reseed(value); }
-		}
-
 		/// <summary>Application.Quit was called (after OnApplicationQuit went to every behaviour).</summary>
 		public static bool Quit { get { return World.quit; } }
 
@@ -69,14 +61,13 @@ namespace UnityEngine
 		{
 			World.Reset();
 			Input.Clear();
-			Random.Reseed(seed);
+			Random.Reseed();
 			PlayerPrefs.Drop();
 			Output.Clear();
 			Time.timeScale = 1;
 			AudioListener.volume = 1;
 			AudioListener.pause = false;
 			Application.targetFrameRate = -1;
-			Application.loadedLevelName = "";
 			Resetting?.Invoke();
 		}
 	}

@@ -33,7 +33,7 @@ namespace UnityEngine
 
 		public static bool HasKey(string key) { return D.ints.ContainsKey(key) || D.floats.ContainsKey(key) || D.strings.ContainsKey(key); }
 
-		public static void DeleteKey(string key) { D.ints.Remove(key); D.floats.Remove(key); D.strings.Remove(key); }
+		static void DeleteKey(string key) { D.ints.Remove(key); D.floats.Remove(key); D.strings.Remove(key); }
 
 		public static void SetInt(string key, int value) { DeleteKey(key); D.ints[key] = value; }
 		public static void SetFloat(string key, float value) { DeleteKey(key); D.floats[key] = value; }

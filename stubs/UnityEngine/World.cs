@@ -339,7 +339,6 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToArray())
 				if (go.activeInHierarchy) WakeObject(go);
 			levelTicks = ticks;
-			Application.loadedLevelName = name;
 		}
 
 		internal static void Quit()
