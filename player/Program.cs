@@ -176,7 +176,8 @@ public static class Program
 		for (int i = 0; i < tr.childCount; i++)
 		{
 			Transform child = tr.GetChild(i);
-			if (!child.gameObject.activeSelf)
+			// A child scaled to nothing is not seen, as an option icon of the closed drop-down.
+			if (!child.gameObject.activeSelf || child.localScale.x == 0f)
 			{
 				continue;
 			}

@@ -553,12 +553,7 @@ public static class Scenes
 		UIButton rate = Button("rate", go.transform, 0, 0, new EventDelegate(view, "RateUs"));
 		UIButton boards = Button("leaderboards", go.transform, 0, 0, new EventDelegate(view, "ShowLeaderBoards"));
 		UIButton[] icons = { sound, restore, rate, boards };
-		// DropDown animates all but the last entry (on Android the last slot, an iOS-only icon, stays
-		// hidden), so that slot closes the list.
-		drop.optionsIcons = new TweenScale[icons.Length + 1];
-		drop.optionsIcons[icons.Length] = Obj("iosonly", go.transform, 0, -500).AddComponent<TweenScale>();
-		drop.optionsIcons[icons.Length].enabled = false;
-		drop.optionsIcons[icons.Length].gameObject.SetActive(false);
+		drop.optionsIcons = new TweenScale[icons.Length];
 		for (int i = 0; i < icons.Length; i++)
 		{
 			icons[i].transform.localPosition = new Vector3(0, -100 * (i + 1), 0);

@@ -298,15 +298,15 @@ public class AppEventHandler : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Stores the sign-in result even when it failed, then replays any pending leaderboard request
-	/// and every locally earned achievement. The replay repeats on each authentication, so earlier
+	/// Stores the sign-in result even when it failed; once signed in, it shows a pending leaderboard
+	/// request. It then replays every locally earned achievement. The replay repeats on each authentication, so earlier
 	/// unlocks still reach the service after an offline session.
 	/// </summary>
 	void OnGameCenterAuth(bool resultIsSucceeded)
 	{
 		GameDataSingleton.GetInstance.GameCenterAuth = resultIsSucceeded;
 
-		if(GameDataSingleton.GetInstance.ShouldShowLeaderboard == true){
+		if(resultIsSucceeded && GameDataSingleton.GetInstance.ShouldShowLeaderboard == true){
 			GameDataSingleton.GetInstance.ShouldShowLeaderboard=false;
 			AlleTro.Bridge.showLeaderboards();
 		}

@@ -83,10 +83,11 @@ public class CrossPromotionController : MonoBehaviour
 						
 						// Icons that fail to load are skipped while their URL and name are still
 						// added. The lists can then fall out of step.
-						if(webResource.texture != null)
+						if(string.IsNullOrEmpty(webResource.error))
 						{ 
 							iconsCrossPromotion.Add(webResource.texture); 
 						}
+						webResource.Dispose();
 					}
 				
 					// The cache and timestamp are written only when exactly three icons arrived.

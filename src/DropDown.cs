@@ -26,8 +26,7 @@ public class DropDown : MonoBehaviour
 
     private void Start()
     {
-        // The last entry of optionsIcons is never touched by the loops.
-        totalIcons = optionsIcons.Length - 1;
+        totalIcons = optionsIcons.Length;
     }
 
     public void OnOptionsClicked()
@@ -98,6 +97,7 @@ public class DropDown : MonoBehaviour
     public void Reset()
     {
         StopAllCoroutines();
+        canClick = true;
         if (actived)
         {
             actived = false;

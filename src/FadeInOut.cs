@@ -29,9 +29,7 @@ public class FadeInOut : MonoBehaviour
 		fadePanel.alpha = 0;
 
 		float endTime = Time.timeSinceLevelLoad + fadeOutDuration;
-		// The rate is the reciprocal of the absolute end time, not of the duration, so after a
-		// level has run a while the fade moves less per frame.
-		float rate = 1 / endTime;
+		float rate = 1 / fadeOutDuration;
 
 		while(Time.timeSinceLevelLoad < endTime)
 		{
@@ -46,7 +44,7 @@ public class FadeInOut : MonoBehaviour
 		fadePanel.alpha = 1;
 
 		float endTime = Time.timeSinceLevelLoad + fadeInDuration;
-		float rate = 1 / endTime;
+		float rate = 1 / fadeInDuration;
 
 		while(Time.timeSinceLevelLoad < endTime)
 		{

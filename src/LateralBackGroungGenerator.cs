@@ -214,6 +214,7 @@ public class LateralBackGroungGenerator : MonoBehaviour
     private void Reset(Notification note)
     {
         isGameplay = false;
+        nextModuleType = LateralPieceType.PieceType.normal;
         this.lastHeightPos = this.cameraRay.GetPoint(0).y;
         // Assumes usedModules holds numOfModules entries and that the pools are large enough to
         // refill them.

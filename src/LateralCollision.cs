@@ -82,7 +82,7 @@ public class LateralCollision : MonoBehaviour
         // side colliders are not parented.
         topCollider.SetParent(this.gamePlayCamera.transform);
         
-        gamePlayRay = gamePlayCamera.ScreenPointToRay(new Vector3(Screen.width, 0));
+        gamePlayRay = gamePlayCamera.ScreenPointToRay(new Vector3(Screen.width/2, 0));
         
         botCollider.position= new Vector3(gamePlayRay.GetPoint(10).x, (gamePlayRay.GetPoint(10).y -rightOffset)+botColliderOffset, botCollider.position.z);
         

@@ -21,13 +21,26 @@ public class GameRunTests
 	}
 
 	[Fact]
+	public void AfterADeathEachSideWallIsBuiltAgainFromANormalPiece()
+	{
+		World.Start();
+		World.Do("tap play", "hold 3");
+		foreach (LateralBackGroungGenerator wall in Host.AllObjects().Select(go => go.GetComponent<LateralBackGroungGenerator>()).Where(g => g != null))
+		{
+			Assert.Equal(LateralPieceType.PieceType.normal, wall.usedModules[0].GetComponent<LateralPieceType>().pieceType);
+			Assert.Equal(LateralPieceType.PieceType.link, wall.usedModules[1].GetComponent<LateralPieceType>().pieceType);
+		}
+	}
+
+	[Fact]
 	public void WithAnIntervalOfThreeAPointComesEachThreeSecondsFromTheFirstTouch()
 	{
 		World.Start();
 		Object.FindObjectOfType<ProjectChapas_GPLogic>().timeBetweenAddPoints = 3;
 		World.Do("tap play", "hold 0.2", "wait 2.5");
 		Assert.Equal("0", Label("score"));
-		World.Do("wait 1");
+		// A touch just after a point neither restarts the clock nor adds a point.
+		World.Do("hold 1");
 		Assert.Equal("1", Label("score"));
 		World.Do("wait 3");
 		Assert.Equal("2", Label("score"));

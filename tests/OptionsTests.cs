@@ -43,6 +43,18 @@ public class OptionsTests
 	}
 
 	[Fact]
+	public void TheDropDownOpensAgainAfterItWasHiddenWhileOpening()
+	{
+		World.Start();
+		Program.Tap("options");
+		Host.RunFrame();
+		World.Do("tap shop", "tap back", "tap options");
+		Assert.Equal(Vector3.one, World.Find("leaderboards").transform.localScale);
+		World.Do("tap options");
+		Assert.Equal(60, World.Find("dropdownbackground").GetComponent<UISprite>().height);
+	}
+
+	[Fact]
 	public void RestoreGrantsWhatTheStoreListsAsPurchased()
 	{
 		World.Start();

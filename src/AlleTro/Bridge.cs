@@ -164,6 +164,9 @@ namespace AlleTro
 			case Bridge.ProductPurchased : 
 				AndroidInAppPurchaseManager.instance.removeEventListener("on_product_purchased", OnTransactionCompleteDelegate);
 				break; 
+			case Bridge.PackageInstalled:
+				AndroidNativeUtility.instance.OnPackageCheckResult -= checkPackageInstalled;
+				break;
 			}
 		}
 		

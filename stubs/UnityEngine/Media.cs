@@ -47,7 +47,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>Loads file:// addresses at once and http(s):// ones in the background.</summary>
-	public class WWW
+	public class WWW : IDisposable
 	{
 		static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		readonly Task<byte[]> task;
@@ -93,6 +93,9 @@ namespace UnityEngine
 				return tex;
 			}
 		}
+
+		/// <summary>The download holds nothing native here, so there is nothing to release.</summary>
+		public void Dispose() { }
 	}
 
 	public sealed class AudioClip : Object
