@@ -299,7 +299,7 @@ public class AppEventHandler : MonoBehaviour
 
 	/// <summary>
 	/// Stores the sign-in result even when it failed; once signed in, it shows a pending leaderboard
-	/// request. It then replays every locally earned achievement. The replay repeats on each authentication, so earlier
+	/// request. It replays every locally earned achievement on each authentication, so earlier
 	/// unlocks still reach the service after an offline session.
 	/// </summary>
 	void OnGameCenterAuth(bool resultIsSucceeded)
