@@ -74,11 +74,10 @@ public class CharacterControl : MonoBehaviour
         if (isInputDone && isGameplay)
         {
             myRB.gravityScale = 0;
-            // The note must be a Vector3Notification, otherwise foo is null and reading varVector3
-            // throws.
-            var foo = note as Vector3Notification;
-            Vector3 temp = foo.varVector3;
-            myRB.AddRelativeForce(temp * pushForce * Time.deltaTime, ForceMode2D.Impulse);
+            // The note must be a Vector3Notification, otherwise inputNote is null and reading
+            // varVector3 throws.
+            var inputNote = note as Vector3Notification;
+            myRB.AddRelativeForce(inputNote.varVector3 * pushForce * Time.deltaTime, ForceMode2D.Impulse);
         }
         else
         {

@@ -33,7 +33,7 @@ public class CharactersManager : MonoBehaviour
 		{
 			// The array slots are swapped from prefabs to the new instances, so Start must run
 			// only once.
-			characters[i] = Instantiate(characters[i]) as Transform;
+			characters[i] = Instantiate(characters[i]);
 			characters[i].SetParent(this.transform);
 			characters[i].GetComponent<CharacterControl>().SetStartPosition(startPoint.position);
 
