@@ -51,7 +51,7 @@ public class CrossPromotionController : MonoBehaviour
 			if ( !File.Exists(Path.Combine(Application.persistentDataPath, "iconTop.png")) || 
 			     !File.Exists(Path.Combine(Application.persistentDataPath, "iconMid.png")) || 
 			     !File.Exists(Path.Combine(Application.persistentDataPath, "iconBot.png")) || 
-			     ValidTimeCrossPromotion(GameDataSingleton.GetInstance.TimeCrossPromotion)
+			     ExpiredTimeCrossPromotion(GameDataSingleton.GetInstance.TimeCrossPromotion)
 			   ) 
 			{
 				// Row position after ordering becomes index 0..2, which maps to iconTop/Mid/Bot
@@ -104,7 +104,7 @@ public class CrossPromotionController : MonoBehaviour
 						GameDataSingleton.GetInstance.NameIcon00CrossPromotion = namesCrossPromotion[0];
 						GameDataSingleton.GetInstance.NameIcon01CrossPromotion = namesCrossPromotion[1];
 						GameDataSingleton.GetInstance.NameIcon02CrossPromotion = namesCrossPromotion[2];	
-						// Stored in UTC ticks, which is what ValidTimeCrossPromotion subtracts
+						// Stored in UTC ticks, which is what ExpiredTimeCrossPromotion subtracts
 						// from.
 						GameDataSingleton.GetInstance.TimeCrossPromotion = System.DateTime.UtcNow.Ticks;
 						GameDataSingleton.GetInstance.SaveData();
@@ -224,7 +224,7 @@ public class CrossPromotionController : MonoBehaviour
 	/// Returns true when the cache has expired. Ticks are 100 ns. With a 24-hour limit, a save 30 h
 	/// ago gives 30 &gt; 24, so true and a refetch.
 	/// </summary>
-	public bool ValidTimeCrossPromotion(long time)
+	public bool ExpiredTimeCrossPromotion(long time)
 	{
 		TimeSpan span = new TimeSpan (DateTime.UtcNow.Ticks - time);
 		if (span.TotalHours > GameDataSingleton.GetInstance.CheckTimeCrossPromotion)
