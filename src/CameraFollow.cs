@@ -12,8 +12,8 @@ public class CameraFollow : MonoBehaviour
 	public float fastestMovement;
 
 	private Transform myTR;
-	private Ray ray;
-	private Ray ray2;
+	private Ray thirdHeightRay;
+	private Ray halfHeightRay;
 	private Camera gamePlayCamera;
 
 	public bool isFollowing = false;
@@ -41,21 +41,21 @@ public class CameraFollow : MonoBehaviour
 		{
 			// Screen.height / 3 * 1 uses integer division, so on a 1920 px screen the bands split
 			// at 640 and 960 pixels.
-			ray = gamePlayCamera.ScreenPointToRay( new Vector3(Screen.width, Screen.height / 3 * 1) );
-			ray2 = gamePlayCamera.ScreenPointToRay( new Vector3(Screen.width, Screen.height / 2) );
+			thirdHeightRay = gamePlayCamera.ScreenPointToRay( new Vector3(Screen.width, Screen.height / 3 * 1) );
+			halfHeightRay = gamePlayCamera.ScreenPointToRay( new Vector3(Screen.width, Screen.height / 2) );
 			
 			// Character exactly on a band edge matches no branch, so the camera holds still that
 			// step.
-			if(character.position.y < ray.GetPoint(0).y)
+			if(character.position.y < thirdHeightRay.GetPoint(0).y)
 			{
 				// Time.deltaTime inside FixedUpdate gives the fixed timestep.
 				myTR.position = new Vector3(myTR.position.x, myTR.position.y + fastMovement * Time.deltaTime, myTR.position.z);
 			}
-			else if(character.position.y > ray.GetPoint(0).y && character.position.y < ray2.GetPoint(0).y)
+			else if(character.position.y > thirdHeightRay.GetPoint(0).y && character.position.y < halfHeightRay.GetPoint(0).y)
 			{
 				myTR.position = new Vector3(myTR.position.x, myTR.position.y + fasterMovement * Time.deltaTime, myTR.position.z);
 			}
-			else if(character.position.y > ray2.GetPoint(0).y)
+			else if(character.position.y > halfHeightRay.GetPoint(0).y)
 			{
 				myTR.position = new Vector3(myTR.position.x, myTR.position.y + fastestMovement * Time.deltaTime, myTR.position.z);
 			}

@@ -71,10 +71,10 @@ public class LateralBackGroungGenerator : MonoBehaviour
         CheckForReorder();
 	}
 
-    private void VerticaParallax(bool characterVelocity)
+    private void VerticaParallax(bool isWorking)
     {
         float charVelocityY = 0;
-        if (characterVelocity)
+        if (isWorking)
         {
             // Only upward velocity moves the scenery; the clamp stops it scrolling back when
             // falling.
