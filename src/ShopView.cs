@@ -93,27 +93,27 @@ public class ShopView: View {
 			if(AlleTro.Bridge.IsStoreLoaded && AlleTro.Bridge.IsConnected) {
 				switch (indexCharacter) {
 					case 1:
-						return AlleTro.Bridge.getProductLocalizedPrice("com.submarine.arrow.goup.character01");
+						return AlleTro.Bridge.getProductLocalizedPrice(AppEventHandler.Character01);
 					case 2:
-						return AlleTro.Bridge.getProductLocalizedPrice("com.submarine.arrow.goup.character02");
+						return AlleTro.Bridge.getProductLocalizedPrice(AppEventHandler.Character02);
 					case 3:
-						return AlleTro.Bridge.getProductLocalizedPrice("com.submarine.arrow.goup.character03");
+						return AlleTro.Bridge.getProductLocalizedPrice(AppEventHandler.Character03);
 					case 4:
-						return AlleTro.Bridge.getProductLocalizedPrice("com.submarine.arrow.goup.character04");
+						return AlleTro.Bridge.getProductLocalizedPrice(AppEventHandler.Character04);
 					case 5:
-						return AlleTro.Bridge.getProductLocalizedPrice("com.submarine.arrow.goup.character05");
+						return AlleTro.Bridge.getProductLocalizedPrice(AppEventHandler.Character05);
 					case 6:
-						return AlleTro.Bridge.getProductLocalizedPrice("com.submarine.arrow.goup.character06");
+						return AlleTro.Bridge.getProductLocalizedPrice(AppEventHandler.Character06);
 					case 7:
-						return AlleTro.Bridge.getProductLocalizedPrice("com.submarine.arrow.goup.character07");
+						return AlleTro.Bridge.getProductLocalizedPrice(AppEventHandler.Character07);
 					case 8:
-						return AlleTro.Bridge.getProductLocalizedPrice("com.submarine.arrow.goup.character08");
+						return AlleTro.Bridge.getProductLocalizedPrice(AppEventHandler.Character08);
 					case 9:
-						return AlleTro.Bridge.getProductLocalizedPrice("com.submarine.arrow.goup.character09");
+						return AlleTro.Bridge.getProductLocalizedPrice(AppEventHandler.Character09);
 					case 10:
-						return AlleTro.Bridge.getProductLocalizedPrice("com.submarine.arrow.goup.character10");
+						return AlleTro.Bridge.getProductLocalizedPrice(AppEventHandler.Character10);
 					case 11:
-						return AlleTro.Bridge.getProductLocalizedPrice("com.submarine.arrow.goup.character11");
+						return AlleTro.Bridge.getProductLocalizedPrice(AppEventHandler.Character11);
 					default:
 						return "XXX";
 				}
@@ -560,7 +560,7 @@ public class ShopView: View {
 	public void TryPurchaseCharacterWithMoney () {
 		//Si estamos en DEBUG entonces no le cobramos y se lo desbloqueamos
 		if(AppEventHandler.isiOSorAndroid) {
-			CharacterBuyRequest((GameDataSingleton.GetInstance.FocusedCharacter));
+			CharacterBuyRequest(GameDataSingleton.GetInstance.FocusedCharacter);
 		}
 		else {
 			UnlockCharacter(GameDataSingleton.GetInstance.FocusedCharacter);
@@ -572,37 +572,37 @@ public class ShopView: View {
 		
 		switch (characterNumber) {
 			case 1:
-				AlleTro.Bridge.buyProduct("com.submarine.arrow.goup.character01");
+				AlleTro.Bridge.buyProduct(AppEventHandler.Character01);
 				break;
 			case 2:
-				AlleTro.Bridge.buyProduct("com.submarine.arrow.goup.character02");
+				AlleTro.Bridge.buyProduct(AppEventHandler.Character02);
 				break;
 			case 3:
-				AlleTro.Bridge.buyProduct("com.submarine.arrow.goup.character03");
+				AlleTro.Bridge.buyProduct(AppEventHandler.Character03);
 				break;
 			case 4:
-				AlleTro.Bridge.buyProduct("com.submarine.arrow.goup.character04");
+				AlleTro.Bridge.buyProduct(AppEventHandler.Character04);
 				break;
 			case 5:
-				AlleTro.Bridge.buyProduct("com.submarine.arrow.goup.character05");
+				AlleTro.Bridge.buyProduct(AppEventHandler.Character05);
 				break;
 			case 6:
-				AlleTro.Bridge.buyProduct("com.submarine.arrow.goup.character06");
+				AlleTro.Bridge.buyProduct(AppEventHandler.Character06);
 				break;
 			case 7:
-				AlleTro.Bridge.buyProduct("com.submarine.arrow.goup.character07");
+				AlleTro.Bridge.buyProduct(AppEventHandler.Character07);
 				break;
 			case 8:
-				AlleTro.Bridge.buyProduct("com.submarine.arrow.goup.character08");
+				AlleTro.Bridge.buyProduct(AppEventHandler.Character08);
 				break;
 			case 9:
-				AlleTro.Bridge.buyProduct("com.submarine.arrow.goup.character09");
+				AlleTro.Bridge.buyProduct(AppEventHandler.Character09);
 				break;
 			case 10:
-				AlleTro.Bridge.buyProduct("com.submarine.arrow.goup.character10");
+				AlleTro.Bridge.buyProduct(AppEventHandler.Character10);
 				break;
 			case 11:
-				AlleTro.Bridge.buyProduct("com.submarine.arrow.goup.character11");
+				AlleTro.Bridge.buyProduct(AppEventHandler.Character11);
 				break;
 		}
 	}
@@ -615,7 +615,7 @@ public class ShopView: View {
 		if(AppEventHandler.isiOSorAndroid) {
 			GameDataSingleton.GetInstance.PlayerBuying = true;
 			
-			AlleTro.Bridge.buyProduct("com.submarine.arrow.goup.unlockall");
+			AlleTro.Bridge.buyProduct(AppEventHandler.UnlockAll);
 		}
 		else {
 			UnlockAllCharacters();
@@ -717,7 +717,7 @@ public class ShopView: View {
 		if(AppEventHandler.isiOSorAndroid) {
 			GameDataSingleton.GetInstance.PlayerBuying = true;
 			
-			AlleTro.Bridge.buyProduct("com.submarine.arrow.goup.removeads");
+			AlleTro.Bridge.buyProduct(AppEventHandler.RemoveAds);
 		}
 		else {
 			RemoveAds();
