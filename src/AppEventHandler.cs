@@ -63,8 +63,8 @@ public class AppEventHandler : MonoBehaviour
 		AlleTro.Bridge.addProduct(Character11);
 		// Native event names must be registered before the matching C# events are subscribed, or
 		// the callbacks are not forwarded.
-		AlleTro.Bridge.addEventListener("ON_PRODUCT_PURCHASED");
-		AlleTro.Bridge.addEventListener("ON_PRODUCT_CONSUMED");
+		AlleTro.Bridge.addEventListener(AlleTro.Bridge.ProductPurchased);
+		AlleTro.Bridge.addEventListener(AlleTro.Bridge.ProductConsumed);
 		AlleTro.Bridge.OnProductConsumed += OnProductConsumed;
 		AlleTro.Bridge.OnTransactionComplete += OnTransactionComplete;
 		AlleTro.Bridge.OnRestoreComplete += OnRestoreComplete;
@@ -72,7 +72,7 @@ public class AppEventHandler : MonoBehaviour
 
 
 
-		AlleTro.Bridge.addEventListener("ON_BILLING_SETUP_FINISHED");
+		AlleTro.Bridge.addEventListener(AlleTro.Bridge.BillingSetupFinished);
 		AlleTro.Bridge.OnBillingConnected += OnBillingConnected;
 		// The store is loaded last, after OnBillingConnected is attached, so the connection result
 		// cannot arrive with no handler.
@@ -89,9 +89,9 @@ public class AppEventHandler : MonoBehaviour
 	void Start(){
 		// Ads are started and their display listeners attached only on iOS and Android.
 		if(AppEventHandler.isiOSorAndroid){
-			AlleTro.Bridge.startHeyzapAds("YOUR_HEYZAP_PUBLISHER_ID","FLAG_DISABLE_AUTOMATIC_FETCHING");
-			AlleTro.Bridge.setDisplayListenerHeyzapAds("InterstitialAdDisplayListener");
-			AlleTro.Bridge.setDisplayListenerHeyzapAds("IncentivizedAdDisplayListener");
+			AlleTro.Bridge.startHeyzapAds("YOUR_HEYZAP_PUBLISHER_ID",AlleTro.Bridge.FlagDisableAutomaticFetching);
+			AlleTro.Bridge.setDisplayListenerHeyzapAds(AlleTro.Bridge.InterstitialAdDisplayListenerHeyzap);
+			AlleTro.Bridge.setDisplayListenerHeyzapAds(AlleTro.Bridge.IncentivizedAdDisplayListenerHeyzap);
 			AlleTro.Bridge.InterstitialAdDisplayListenerDelegate += this.InterstitialAdDisplayListener;
 			AlleTro.Bridge.IncentivizedAdDisplayListenerDelegate += this.IncentivizedAdDisplayListener;
 
@@ -108,11 +108,11 @@ public class AppEventHandler : MonoBehaviour
 
 	private void InitAndroid(){
 		AlleTro.Bridge.EnableImmersiveMode();
-		AlleTro.Bridge.addEventListener("GAME_CENTER_PLAYER_AUTHENTICATED");
+		AlleTro.Bridge.addEventListener(AlleTro.Bridge.GameCenterPlayerAuthenticated);
 		AlleTro.Bridge.OnGameCenterAuth += OnGameCenterAuth;
-		AlleTro.Bridge.addEventListener("PLAYER_DISCONNECTED");
+		AlleTro.Bridge.addEventListener(AlleTro.Bridge.PlayerDisconnected);
 		AlleTro.Bridge.OnPlayerDisconnected += OnPlayerDisconnected;
-		AlleTro.Bridge.addEventListener("GAME_CENTER_LEADERBOARD_SCORE_LOADED");
+		AlleTro.Bridge.addEventListener(AlleTro.Bridge.GameCenterLeaderboardScoreLoaded);
 		AlleTro.Bridge.OnScoreLoaded += OnScoreLoaded;
 
 		// An already connected player is handled at once, since the authenticated event will not
@@ -162,18 +162,18 @@ public class AppEventHandler : MonoBehaviour
 		}
 		else
 		{
-			if (error == "BILLING_RESPONSE_RESULT_BILLING_UNAVAILABLE")
+			if (error == AlleTro.Bridge.BillingResponseResultBillingUnavailable)
 			{
 				AlleTro.Message.Create("Purchase Failed", "In App Purchases are not enabled on this device.");
 			}
-			else if (error == "BILLING_RESPONSE_RESULT_ITEM_ALREADY_OWNED")
+			else if (error == AlleTro.Bridge.BillingResponseResultItemAlreadyOwned)
 			{
 				AlleTro.Message.Create("Purchase Failed", "There is a purchase of this product in progress. Please connect the device to the network and restart the game.");
 			}
-			else if ((error == "BILLING_RESPONSE_RESULT_ITEM_UNAVAILABLE") ||
-				(error == "BILLING_RESPONSE_RESULT_DEVELOPER_ERROR") ||
-				(error == "BILLING_RESPONSE_RESULT_ERROR") ||
-				(error == "BILLING_RESPONSE_RESULT_ITEM_NOT_OWNED"))
+			else if ((error == AlleTro.Bridge.BillingResponseResultItemUnavailable) ||
+				(error == AlleTro.Bridge.BillingResponseResultDeveloperError) ||
+				(error == AlleTro.Bridge.BillingResponseResultError) ||
+				(error == AlleTro.Bridge.BillingResponseResultItemNotOwned))
 			{
 				AlleTro.Message.Create("Purchase Failed", "An error occurred while handling your purchase. Please try again later.");
 				
@@ -235,18 +235,18 @@ public class AppEventHandler : MonoBehaviour
 		}
 		else
 		{
-			if (error == "BILLING_RESPONSE_RESULT_BILLING_UNAVAILABLE")
+			if (error == AlleTro.Bridge.BillingResponseResultBillingUnavailable)
 			{
 				AlleTro.Message.Create("Purchase Failed", "In App Purchases are not enabled on this device.");
 			}
-			else if (error == "BILLING_RESPONSE_RESULT_ITEM_ALREADY_OWNED")
+			else if (error == AlleTro.Bridge.BillingResponseResultItemAlreadyOwned)
 			{
 				AlleTro.Message.Create("Purchase Failed", "There is a purchase of this product in progress. Please connect the device to the network and restart the game.");
 			}
-			else if ((error == "BILLING_RESPONSE_RESULT_ITEM_UNAVAILABLE") ||
-				(error == "BILLING_RESPONSE_RESULT_DEVELOPER_ERROR") ||
-				(error == "BILLING_RESPONSE_RESULT_ERROR") ||
-				(error == "BILLING_RESPONSE_RESULT_ITEM_NOT_OWNED"))
+			else if ((error == AlleTro.Bridge.BillingResponseResultItemUnavailable) ||
+				(error == AlleTro.Bridge.BillingResponseResultDeveloperError) ||
+				(error == AlleTro.Bridge.BillingResponseResultError) ||
+				(error == AlleTro.Bridge.BillingResponseResultItemNotOwned))
 			{
 				AlleTro.Message.Create("Purchase Failed", "An error occurred while handling your purchase. Please try again later.");
 				
@@ -279,7 +279,7 @@ public class AppEventHandler : MonoBehaviour
 		
 		if (isSuccess == true)
 		{
-			AlleTro.Bridge.addEventListener("ON_RETRIEVE_PRODUC_FINISHED");
+			AlleTro.Bridge.addEventListener(AlleTro.Bridge.RetrieveProductFinished);
 			AlleTro.Bridge.OnRetrieveProductFinished += OnRetriveProductsFinised;
 			AlleTro.Bridge.RetrieveProducDetails();
 		}
