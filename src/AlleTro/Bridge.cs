@@ -234,7 +234,7 @@ namespace AlleTro
 		public static void ScheduleNotification(int time, string message, bool sound, int badges) {
 			// The notification title is the same for every notification. The time is passed
 			// through unchanged.
-			AndroidNotificationManager.instance.ScheduleLocalNotification ("Arrow Submarine", message, time);
+			AndroidNotificationManager.instance.ScheduleLocalNotification (AppEventHandler.gameName, message, time);
 		} 
 
 		public static void RegisterForRemoteNotifications() {}    
